@@ -16,6 +16,16 @@ namespace SpoolStack.Views.Pages
             _viewModel = viewModel;
             _isArchive = isArchive;
             DataContext = viewModel;
+            // The view model replaces its collections rather than editing them, so the list is
+            // pointed at the new one after each search or load. Only LoadData raises
+            // RecentFilaments, so Refresh reapplies the filters there without looping.
+            viewModel.PropertyChanged += (_, e) =>
+            {
+                if (e.PropertyName == nameof(MainViewModel.FilteredFilaments))
+                    FilamentList.ItemsSource = _isArchive ? _viewModel.ArchivedFilaments : _viewModel.ActiveFilaments;
+                else if (e.PropertyName == nameof(MainViewModel.RecentFilaments))
+                    Refresh();
+            };
 
             // Títulos según la vista
             TxtTitle.SetResourceReference(TextBlock.TextProperty, isArchive ? "Arc_Title" : "Inv_Title");
