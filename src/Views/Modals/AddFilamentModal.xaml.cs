@@ -217,7 +217,10 @@ namespace SpoolStack.Views.Modals
             try
             {
                 // Validar y parsear datos
-                double.TryParse(TxtPrice.Text.Replace(",", "."), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out double price);
+                // A blank price counts as 0. Other text must parse, or the catch below shows the
+                // error and the modal stays open.
+                string priceText = TxtPrice.Text.Replace(",", ".");
+                double price = string.IsNullOrWhiteSpace(priceText) ? 0 : double.Parse(priceText, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture);
                 
                 // The default of 1000 g applies when no item is selected or its label is unknown.
                 double weight = 1000;
@@ -236,8 +239,8 @@ namespace SpoolStack.Views.Modals
                 }
                 else
                 {
-                    // A failed parse sets weight to 0, replacing the 1000 default.
-                    double.TryParse(TxtWeight.Text.Replace(",", "."), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out weight);
+                    // Text that does not parse throws, and the catch below shows the error.
+                    weight = double.Parse(TxtWeight.Text.Replace(",", "."), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture);
                 }
 
                 // Only a missing "#" is added, so "FF8000" becomes "#FF8000". The text is not
