@@ -13,7 +13,7 @@ namespace SpoolStack.Services
 
         public static void LoadLanguage()
         {
-            ApplyLanguage(AppSettings.Get("lang", "el"));
+            ApplyLanguage(AppSettings.Get(AppSettings.LanguageKey, "el"));
         }
 
         public static string Get(string key, string? fallback = null)
@@ -31,7 +31,7 @@ namespace SpoolStack.Services
             try
             {
                 // Saved before loading, so the choice persists even when no dictionary loads.
-                AppSettings.Set("lang", lang);
+                AppSettings.Set(AppSettings.LanguageKey, lang);
 
                 var dicts = Application.Current.Resources.MergedDictionaries;
 
