@@ -92,8 +92,7 @@ namespace SpoolStack.Views.Modals
                 // Actualiza tipos del catálogo
                 if (!isOtherMat)
                 {
-                    selected = ComboBrand.SelectedItem;
-                    if (selected is string brandName)
+                    if (ComboBrand.SelectedItem is string brandName)
                     {
                         bool isOtherBrand = brandName == _otherBrand;
                         List<string> subTypes = new List<string>();
@@ -186,8 +185,7 @@ namespace SpoolStack.Views.Modals
                 var sysColor = colorDialog.Color;
                 // The alpha channel is dropped, so R=255, G=128, B=0 gives "#FF8000". Setting Text
                 // raises TextChanged, which updates the preview.
-                string hexStr = $"#{sysColor.R:X2}{sysColor.G:X2}{sysColor.B:X2}";
-                TxtColor.Text = hexStr;
+                TxtColor.Text = $"#{sysColor.R:X2}{sysColor.G:X2}{sysColor.B:X2}";
             }
         }
 
